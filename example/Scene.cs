@@ -147,23 +147,28 @@ public class Scene
     // A scene button or input field bound to a script method: call OBJECT.Method [TEXT]
     void Call(string target)
     {
-        var words = target.Split(' ', 2);
-        var name = words[0].Split('.');
-        var script = objects[name[0]].GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(name[1]) != null)
-            ?? throw new MissingMemberException(name[0], name[1]);
-        var method = script.GetType().GetMethod(name[1]);
-        method.Invoke(script, method.GetParameters().Length == 0 ? null : new object[] { words.Length > 1 ? words[1] : "" });
+        var (script, member, text) = Target(target, MemberTypes.Method);
+        var method = script.GetType().GetMethod(member);
+        method.Invoke(script, method.GetParameters().Length == 0 ? null : new object[] { text });
     }
 
     // A script's inspector value: set OBJECT.field VALUE
     void Set(string target)
     {
+        var (script, member, text) = Target(target, MemberTypes.Field);
+        var field = script.GetType().GetField(member);
+        field.SetValue(script, Convert.ChangeType(text, field.FieldType));
+    }
+
+    // OBJECT.member [TEXT]: the script on that object that has the member
+    (MonoBehaviour, string, string) Target(string target, MemberTypes memberType)
+    {
         var words = target.Split(' ', 2);
         var name = words[0].Split('.');
-        var script = objects[name[0]].GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetField(name[1]) != null)
+        var script = objects[name[0]].GetComponents<MonoBehaviour>()
+            .FirstOrDefault(s => s.GetType().GetMember(name[1], memberType, BindingFlags.Public | BindingFlags.Instance).Length > 0)
             ?? throw new MissingMemberException(name[0], name[1]);
-        var field = script.GetType().GetField(name[1]);
-        field.SetValue(script, Convert.ChangeType(words[1], field.FieldType));
+        return (script, name[1], words.Length > 1 ? words[1] : "");
     }
 
     // All that the scene shows, a line each
