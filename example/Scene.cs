@@ -39,6 +39,7 @@ public class Scene
     public Scene()
     {
         FrameLoop.Reset();
+        // The scripts' objects first, so that they bear the script's name (Event1, not event1)
         foreach (var type in Scripts)
         {
             Part(type.Name, type);
@@ -52,12 +53,13 @@ public class Scene
         }
         foreach (var type in Scripts)
         {
+            var script = Part(type.Name, type);
             foreach (var field in type.GetFields())
             {
-                Wire(Part(type.Name, type), field);
+                Wire(script, field);
             }
         }
-        foreach (var gameObject in objects.Values.ToList())
+        foreach (var gameObject in objects.Values)
         {
             gameObject.SetActive(!Inactive.Contains(gameObject.name));
         }
