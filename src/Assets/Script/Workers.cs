@@ -53,7 +53,7 @@ public class Workers : MonoBehaviour
 
     private void Start()
     {
-        InvokeRepeating("WorkersPerMinute", 10f, 10f); // You gain 1 free worker every 10 seconds.
+        InvokeRepeating("AddFreeWorker", 10f, 10f); // You gain 1 free worker every 10 seconds.
 
         baseCost = cost;    // original cost of worker purchase
     }
@@ -78,7 +78,7 @@ public class Workers : MonoBehaviour
         }
     }
 
-    private void WorkersPerMinute()
+    private void AddFreeWorker()
     {
         freeWorkersCount++; //you get 1 free worker every 10 seconds
     }
