@@ -49,7 +49,7 @@ public class SystemUI : MonoBehaviour
     public GameObject puzzleWin7;
     public bool puzzleWin;
 
-    bool msg1bool;
+    bool message1Closed;
 
 
     void Start()
@@ -192,10 +192,10 @@ public class SystemUI : MonoBehaviour
     public void CloseMessage1()
     {
         message2button.SetActive(true);
-        if(msg1bool == false)
+        if(message1Closed == false)
         {
             newMessage.SetActive(true);
-            msg1bool = true;
+            message1Closed = true;
         }
         message1.SetActive(false);
     }
