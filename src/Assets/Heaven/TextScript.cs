@@ -13,7 +13,7 @@ public class TextScript : MonoBehaviour
     {
         if (camTransform == null)
         {
-            camTransform = GetComponent(typeof(Transform)) as Transform;
+            camTransform = GetComponent<Transform>();
         }
     }
 
